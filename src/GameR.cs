@@ -1,0 +1,18 @@
+using UnityEngine;
+
+
+public enum GameState
+{
+    MENU,
+    PLAY,
+    PAUSE,
+    OVER,
+    EXIT
+}
+public class GameR {
+    public static GameState gameState;
+    /// <summary>
+    /// "test" is the unset marker that RALMEVELCheck reports as an error.
+    /// </summary>
+    public static string packageName = "test";
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Empty internal type with no members or behaviour of its own.
+/// </summary>
+internal class InternalMarker {
+}

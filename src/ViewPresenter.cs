@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class ViewPresenter : MonoBehaviour
+{
+    public View view;
+
+    protected void Awake()
+    {
+        // The view is fetched before OnRegister, so overrides can use it. This Awake is not
+        // virtual.
+        this.view = base.GetComponent<View>();
+        this.OnRegister();
+    }
+
+    protected virtual void OnRegister()
+    {
+    }
+}
