@@ -67,7 +67,7 @@ public class CarViewPresenter : MonoBehaviour
                     else if (StartGame.instance.playerManager.player.car.life > 0)
                     {
                         GameViewPresenter gamvp = ((GameViewPresenter)StartGame.instance.viewDic[GameViewPresenter.Vname]);
-                        gamvp.Restart();
+                        gamvp.Restart(o as GameObject);
                     }
 
                 }

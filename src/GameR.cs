@@ -1,14 +1,5 @@
 using UnityEngine;
 
-
-public enum GameState
-{
-    MENU,
-    PLAY,
-    PAUSE,
-    OVER,
-    EXIT
-}
 public class GameR {
     public static GameState gameState;
     /// <summary>

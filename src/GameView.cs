@@ -229,7 +229,7 @@ public class GameView : MonoBehaviour
             #region 输入
             // In keyboard mode accel follows the Vertical axis unless nitrogen is in use, in which
             // case accel keeps its last value while the tank drains.
-            if (IT == InputType.INPUT)
+            if (IT == InputType.KEY)
             {
                 steer = Input.GetAxis("Horizontal");
                 if (!useNitrogen)

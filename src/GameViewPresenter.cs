@@ -145,11 +145,13 @@ public class GameViewPresenter : MonoBehaviour
             // Text shows the action available: "ON" while muted, "OFF" while sound plays.
             gameView.txt_Sound.text = "ON";
             gameView.img_NoMusic.gameObject.SetActive(true);
+            gameView.img_Music.gameObject.SetActive(false);
         }
         else
         {
             gameView.txt_Sound.text = "OFF";
             gameView.img_Music.gameObject.SetActive(true);
+            gameView.img_NoMusic.gameObject.SetActive(false);
         }
 
 
@@ -178,13 +180,14 @@ public class GameViewPresenter : MonoBehaviour
         ((CarViewPresenter)StartGame.instance.viewDic[CarViewPresenter.Vname]).gameObject.GetComponent<Rigidbody>().isKinematic = false;
         gameView.txt_Life.text = StartGame.instance.playerManager.player.car.life.ToString();
         // Every active AI car is returned to the pool so the player resumes on a clear road.
-        for (int i=0;i< PoolManager.Instance.carAIactive.Count;i++)
+        for (int i = PoolManager.Instance.carAIactive.Count - 1; i >= 0; i--)
         {
             PoolManager.Instance.HideObjet(PoolManager.Instance.carAIactive[i],true);
         }
     }
-    public void Restart()//失去生命
+    public void Restart(GameObject go)//失去生命
     {
+        colliderGo = go;
         PoolManager.Instance.EveryOneEnabled(true);
         PoolManager.Instance.HideObjet(colliderGo, true);//将碰撞到的Go放置回去
         StartGame.instance.playerManager.player.car.life--;
