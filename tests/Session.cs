@@ -55,9 +55,9 @@ public class Session
         return Do("click btn_ToMenu", "click btn_Next", "click btn_Scene" + map, "click btn_Type" + type, "wait 0.1");
     }
 
-    public static CarView Car { get { return UnityEngine.Object.FindObjectOfType<CarView>(); } }
+    public static CarView Driven { get { return UnityEngine.Object.FindObjectOfType<CarView>(); } }
 
-    public static GameView View { get { return UnityEngine.Object.FindObjectOfType<GameView>(); } }
+    public static GameView Hud { get { return UnityEngine.Object.FindObjectOfType<GameView>(); } }
 
     /// <summary>Runs frames until the condition holds, for at most that many seconds.</summary>
     public bool Until(Func<bool> condition, float seconds)
