@@ -105,6 +105,8 @@ namespace Example
             view.carContainer = container.transform;
             view.btn_ADS = ads.AddComponent<Button>();
             view.img_HintWindow = hint;
+            view.img_BG = Ui("img_BG", canvas, true);
+            Fill(view, view.img_BG, "btn_ToMenu");
             view.img_ToPlay = Ui("img_ToPlay", canvas, false);
             view.img_Load = Ui("img_Load", canvas, false);
             view.Text = Ui("Text", canvas, false);

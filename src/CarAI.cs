@@ -165,10 +165,11 @@ public class CarAI : AI {
 				// 继续换道
                 dir = new Vector3(newX - transform.position.x, 0f, 0f);
                 dir.Normalize();
-                // Moves sideways at 2 units per second, toward the target on either side.
-                transform.Translate(dir * Time.deltaTime * 2f);
-                // This 0.02 arrival check sits inside the 0.05 moving check.
-                if (Mathf.Abs((int)(newWay) - 0.5f - transform.position.x) < 0.02f)
+                // Moves sideways at 2 units per second, toward the target on either side, also for a
+                // car turned to face the player.
+                transform.Translate(dir * Time.deltaTime * 2f, Space.World);
+                // The car arrives once it is within the same 0.05 that stops the move.
+                if (Mathf.Abs((int)(newWay) - 0.5f - transform.position.x) < 0.05f)
                 {
                     way = newWay;
                     timer = 0;

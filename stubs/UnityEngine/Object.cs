@@ -210,7 +210,12 @@ namespace UnityEngine
             return new Vector3(local.x / s.x, local.y / s.y, local.z / s.z);
         }
 
-        public void Translate(Vector3 translation) { position += rotation * translation; }
+        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
+
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            position += relativeTo == Space.World ? translation : rotation * translation;
+        }
 
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
@@ -229,6 +234,12 @@ namespace UnityEngine
             }
             Engine.ActivationChanged(gameObject, was);
         }
+    }
+
+    public enum Space
+    {
+        World,
+        Self
     }
 
     public class RectTransform : Transform
