@@ -52,7 +52,11 @@ public class Session
     /// <summary>From the title to a race on that map in that mode (0 One, 1 Two, 2 Time, 3 No).</summary>
     public Session Race(int map, int type)
     {
-        return Do("click btn_ToMenu", "click btn_Next", "click btn_Scene" + map, "click btn_Type" + type, "wait 0.1");
+        if (Shown("btn_ToMenu"))
+        {
+            Do("click btn_ToMenu");
+        }
+        return Do("click btn_Next", "click btn_Scene" + map, "click btn_Type" + type, "wait 0.1");
     }
 
     public static CarView Driven { get { return UnityEngine.Object.FindObjectOfType<CarView>(); } }
