@@ -134,7 +134,7 @@ public class GameViewPresenter : MonoBehaviour
     private void SetSound()//设置声音开关
     {
         StartGame.instance.setManager.set.Mute= !StartGame.instance.setManager.set.Mute;
-        // Passes SoundManager's current Mute, not the flag just toggled above.
+        // SoundManager's Mute reads the stored flag just toggled above.
         StartGame.instance.setManager.SetMute(SoundManager.Instance.Mute);
         UpdateShowPause();
     }

@@ -13,7 +13,7 @@ public class SoundManager : MonoBehaviour
 
     public bool Mute
     {
-        get { return PreviewLabs.PlayerPrefs.GetBool("Mute"); }
+        get { return StartGame.instance.setManager.set.Mute; }
     }
 
     void Awake()

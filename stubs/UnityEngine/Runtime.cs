@@ -174,7 +174,6 @@ namespace UnityEngine
     public class Collision
     {
         public GameObject gameObject;
-        public Collider collider;
     }
 
     /// <summary>Plain physics: bodies move by their velocity, wheels push them, boxes report
@@ -212,8 +211,8 @@ namespace UnityEngine
                     {
                         now.Add(pair);
                         if (known) continue;
-                        Send(Body(a), "OnCollisionEnter", new Collision { gameObject = Body(b), collider = b });
-                        Send(Body(b), "OnCollisionEnter", new Collision { gameObject = Body(a), collider = a });
+                        Send(Body(a), "OnCollisionEnter", new Collision { gameObject = Body(b) });
+                        Send(Body(b), "OnCollisionEnter", new Collision { gameObject = Body(a) });
                     }
                 }
             }
@@ -275,7 +274,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     public static class SceneManager
@@ -283,7 +281,7 @@ namespace UnityEngine.SceneManagement
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void LoadScene(int sceneBuildIndex) { Engine.LoadScene(sceneBuildIndex); }
         public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName); }
-        public static Scene GetActiveScene() { return new Scene { name = Engine.SceneName, buildIndex = Engine.SceneIndex }; }
+        public static Scene GetActiveScene() { return new Scene { name = Engine.SceneName }; }
     }
 }
 
