@@ -63,7 +63,7 @@ public class KitTests
         GameObject first = LoadLevelUnDestroy.Instance;
         s.Race(0, 0).Do("click btn_Pause", "click btn_Menu", "wait 0.1");
         Assert.True(first);
-        Assert.Single(Engine.Objects.Where(go => go.name == "LoadLevelUnDestroy"));
+        Assert.Single(Engine.Objects, go => go.name == "LoadLevelUnDestroy");
     }
 
     [Fact]

@@ -131,6 +131,24 @@ public class RaceTests
             Assert.Equal(at.x < 1 ? -1 : 1, car.transform.forward.z, 3);
         }
         Assert.Equal(Z + 300, Object.FindObjectOfType<SpawnParent>().transform.position.z, 1);
+        Assert.True(s.Until(() => Traffic.Any(c => c.GetComponent<CarAI>()?.type == AIType.Chanage && c.transform.forward.z < 0), 20));
+        CarAI facing = Traffic.Select(c => c.GetComponent<CarAI>()).First(a => a?.type == AIType.Chanage && a.transform.forward.z < 0);
+        Way lane = facing.way;
+        Assert.True(s.Until(() => facing.way != lane, 40));
+        Assert.Equal((int)facing.way - 0.5f, facing.transform.position.x, 1);
+    }
+
+    [Fact]
+    public void SpawnersStopAtTwentyFiveCarsOut()
+    {
+        Session s = new Session().Race(0, 3).Do("wait 3.6");
+        while (Traffic.Count < 25)
+        {
+            Traffic.Add(new GameObject("parked"));
+        }
+        s.Do("wait 20");
+        Assert.Equal(25, Traffic.Count);
+        Assert.Null(Object.FindObjectOfType<CarAI>());
     }
 
     [Fact]
