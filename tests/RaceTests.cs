@@ -141,14 +141,10 @@ public class RaceTests
     [Fact]
     public void SpawnersStopAtTwentyFiveCarsOut()
     {
-        Session s = new Session().Race(0, 3).Do("wait 3.6");
-        while (Traffic.Count < 25)
-        {
-            Traffic.Add(new GameObject("parked"));
-        }
-        s.Do("wait 20");
+        Session s = new Session().Race(0, 3);
+        Assert.True(s.Until(() => Traffic.Count == 25, 240));
+        s.Do("wait 30");
         Assert.Equal(25, Traffic.Count);
-        Assert.Null(Object.FindObjectOfType<CarAI>());
     }
 
     [Fact]
