@@ -174,13 +174,14 @@ public class GameView : MonoBehaviour
     /// </summary>
     public int HightCoins
     {
-        // The cast applies before the multiply, so 3.9 s of high speed gives 30 coins, not 39.
-        get { return (int)hightTime * 10; }
+        // Counts the longest high-speed streak; the cast applies before the multiply, so 3.9 s gives
+        // 30 coins, not 39.
+        get { return (int)Mathf.Max(hightTime, maxHightTime) * 10; }
     }
 
     public int HightScore
     {
-        get { return (int)hightTime * 10; }
+        get { return (int)Mathf.Max(hightTime, maxHightTime) * 10; }
     }
 
     /// <summary>
@@ -480,7 +481,7 @@ public class GameView : MonoBehaviour
     public void ShowPause()
     {
         img_Pause.SetActive(true);
-        txt_HightTimePause.text = hightTime.ToString("0.0");
+        txt_HightTimePause.text = Mathf.Max(hightTime, maxHightTime).ToString("0.0");
         txt_DistancePause.text = distance.ToString("0.0");
         txt_ScorePause.text = score.ToString();
         txt_YjwxPause.text = yjwxNum.ToString();
@@ -492,7 +493,7 @@ public class GameView : MonoBehaviour
     public void ShowOver()
     {
         img_Over.SetActive(true);
-        txt_HightTimeOver.text = hightTime.ToString("0.0");
+        txt_HightTimeOver.text = Mathf.Max(hightTime, maxHightTime).ToString("0.0");
         txt_DistanceOver.text = distance.ToString("0.0") + "  KM";
         txt_ScoreOver.text = score.ToString();
         txt_YjwxOver.text = yjwxNum.ToString();
@@ -554,7 +555,7 @@ public class GameView : MonoBehaviour
     /// </summary>
     IEnumerator StartClick()
     {
-        btn_Start.GetComponent<Button>().interactable = true;
+        btn_Start.GetComponent<Button>().interactable = false;
         float timer = 0;
 
         Vector2 oldPos = img.position;

@@ -134,8 +134,7 @@ public class GameViewPresenter : MonoBehaviour
     private void SetSound()//设置声音开关
     {
         StartGame.instance.setManager.set.Mute= !StartGame.instance.setManager.set.Mute;
-        // SoundManager's Mute reads the stored flag just toggled above.
-        StartGame.instance.setManager.SetMute(SoundManager.Instance.Mute);
+        StartGame.instance.setManager.SetMute(StartGame.instance.setManager.set.Mute);
         UpdateShowPause();
     }
     private void UpdateShowPause()//更新声音

@@ -563,7 +563,7 @@ public class MenuView : MonoBehaviour
         }
 
     }
-    private void OnDestory()
+    private void OnDestroy()
     {
         // Subtracting a delegate from itself clears every subscriber in one pass, so the loop runs
         // once.

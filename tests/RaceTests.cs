@@ -87,6 +87,9 @@ public class RaceTests
         s.Do("release img_Accel", "press img_Brake");
         Assert.True(s.Until(() => !Shown("img_HightSpeed"), 5));
         Assert.True(Hud.maxHightTime > 2);
+        s.Do("click btn_Pause");
+        Assert.Equal(Hud.maxHightTime.ToString("0.0"), Text("txt_HightTimePause"));
+        Assert.Equal((int)Hud.maxHightTime * 10, Hud.HightCoins);
     }
 
     [Fact]
