@@ -154,7 +154,7 @@ public class CarView : View
     {
 		// 计算档位因子
         CalculateGearFactor();
-        var gearNumFactor = m_GearNum / (float)NoOfGears;
+        var gearNumFactor = m_GearNum / NoOfGears;
         var revsRangeMin = ULerp(0f, 1f, CurveFactor(gearNumFactor));
         // Both ends are 1, so the upper revs limit is always 1.
         var revsRangeMax = ULerp(1, 1, gearNumFactor);

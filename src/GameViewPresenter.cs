@@ -176,7 +176,7 @@ public class GameViewPresenter : MonoBehaviour
         // Life is reset to 0, so the next crash goes straight to game over instead of another
         // continue.
         StartGame.instance.playerManager.player.car.life = 0;
-        ((CarViewPresenter)StartGame.instance.viewDic[CarViewPresenter.Vname]).gameObject.GetComponent<Rigidbody>().isKinematic = false;
+        StartGame.instance.viewDic[CarViewPresenter.Vname].gameObject.GetComponent<Rigidbody>().isKinematic = false;
         gameView.txt_Life.text = StartGame.instance.playerManager.player.car.life.ToString();
         // Every active AI car is returned to the pool so the player resumes on a clear road.
         for (int i = PoolManager.Instance.carAIactive.Count - 1; i >= 0; i--)
@@ -190,7 +190,7 @@ public class GameViewPresenter : MonoBehaviour
         PoolManager.Instance.EveryOneEnabled(true);
         PoolManager.Instance.HideObjet(colliderGo, true);//将碰撞到的Go放置回去
         StartGame.instance.playerManager.player.car.life--;
-        ((CarViewPresenter)StartGame.instance.viewDic[CarViewPresenter.Vname]).gameObject.GetComponent<Rigidbody>().isKinematic = false;
+        StartGame.instance.viewDic[CarViewPresenter.Vname].gameObject.GetComponent<Rigidbody>().isKinematic = false;
         gameView.txt_Life.text = StartGame.instance.playerManager.player.car.life.ToString();
         // Life can go negative in the counter; the display is clamped to 0.
         if (StartGame.instance.playerManager.player.car.life <= 0)

@@ -15,7 +15,7 @@ public class MenuViewPresenter : MonoBehaviour
         // Start shows the menu.
         StartGame.instance.viewDic[Vname] = this;
         menuView = GetComponent<MenuView>();
-		menuView.myClick += this.Execute;
+		menuView.myClick += Execute;
 	}
 	void Start()
 	{
@@ -220,7 +220,7 @@ public class MenuViewPresenter : MonoBehaviour
 		menuView.img_Locked.gameObject.SetActive(car.Locked);
 		menuView.btn_BuyCar.gameObject.SetActive(car.Locked);
 		// The next button is shown only for an unlocked car.
-		menuView.btn_Next.gameObject.SetActive(car.Locked==false?true:false);
+		menuView.btn_Next.gameObject.SetActive(!car.Locked);
 
         //更新显示车辆属性值
         menuView.currentCarMaxSpeed = car.maxSpeed;
@@ -253,7 +253,7 @@ public class MenuViewPresenter : MonoBehaviour
 			
 			// The prefab name is "Car" plus the id, so id 3 loads "Car3".
 			GameObject obj=ResManager.Instance.LoadPrefab("Car"+id)as GameObject;
-			GameObject car=Instantiate(obj)as GameObject;
+			GameObject car=Instantiate(obj);
 			car.transform.position=menuView.carContainer.position;
 			car.transform.rotation=menuView.carContainer.rotation;
 			car.transform.SetParent(menuView.carContainer);

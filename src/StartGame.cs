@@ -29,7 +29,7 @@ public class StartGame : MonoBehaviour
         // destroyed.
         if (instance == null)
         {
-            Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
             instance = this;
             carManager = new CarManager();
             playerManager = new PlayerManager();

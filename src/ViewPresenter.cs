@@ -8,8 +8,8 @@ public class ViewPresenter : MonoBehaviour
     {
         // The view is fetched before OnRegister, so overrides can use it. This Awake is not
         // virtual.
-        this.view = base.GetComponent<View>();
-        this.OnRegister();
+        view = GetComponent<View>();
+        OnRegister();
     }
 
     protected virtual void OnRegister()
