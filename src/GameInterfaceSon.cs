@@ -11,7 +11,7 @@ public class GameInterfaceSon : GameInterface {
         {
             StartGame.instance.playerManager.AddCoins(coins);
             Debug.Log("加钱");
-            MenuViewPresenter mp = StartGame.instance.viewDic["MenuView"] as MenuViewPresenter;
+            MenuViewPresenter mp = StartGame.instance.viewDic[MenuViewPresenter.Vname] as MenuViewPresenter;
             mp.UpdateShowPlayerInfo(StartGame.instance.playerManager.player);
         }
         else
@@ -27,8 +27,8 @@ public class GameInterfaceSon : GameInterface {
             {
                 PoolManager.Instance.EveryOneEnabled(true);
                 StartGame.instance.playerManager.player.car.life = 0;
-                StartGame.instance.viewDic["CarView"].gameObject.GetComponent<Rigidbody>().isKinematic = false;
-                GameViewPresenter gp = StartGame.instance.viewDic["GameView"] as GameViewPresenter;
+                StartGame.instance.viewDic[CarViewPresenter.Vname].gameObject.GetComponent<Rigidbody>().isKinematic = false;
+                GameViewPresenter gp = StartGame.instance.viewDic[GameViewPresenter.Vname] as GameViewPresenter;
                 gp.gameView.start = true;
             }
         }

@@ -15,7 +15,7 @@ public class TriggerScore : MonoBehaviour {
         if (col.tag == "AI" && carView.CurrentSpeed >= 80f)
         {
             audioSource.Play();
-            GameViewPresenter presenter = StartGame.instance.viewDic["GameView"] as GameViewPresenter;
+            GameViewPresenter presenter = StartGame.instance.viewDic[GameViewPresenter.Vname] as GameViewPresenter;
             presenter.gameView.ShowAddCoins();
         }
     }
