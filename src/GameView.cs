@@ -102,7 +102,7 @@ public class GameView : MonoBehaviour
     private void Awake()
     {
         gameObject.AddComponent<GameViewPresenter>();
-        btn_Pause.GetComponent<Button>().onClick.AddListener(OnBtnPansueClick);
+        btn_Pause.GetComponent<Button>().onClick.AddListener(OnBtnPauseClick);
         btn_SetSound.GetComponent<Button>().onClick.AddListener(OnBtnSetSoundClick);
         btn_Close.GetComponent<Button>().onClick.AddListener(OnBtnCloseClick);
         btn_Menu.GetComponent<Button>().onClick.AddListener(OnBtnMenuClick);
@@ -451,7 +451,7 @@ public class GameView : MonoBehaviour
         StartGame.instance.gameManager.GameState = GameState.NORMAL;
     }
 
-    void OnBtnPansueClick()
+    void OnBtnPauseClick()
     {
         GameManagerA.GamePause();
         // Freezing timeScale also stops Time.deltaTime-based timers and the coroutines here until

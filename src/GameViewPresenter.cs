@@ -21,7 +21,7 @@ public class GameViewPresenter : MonoBehaviour
     }
     private void Start()
     {
-        StartGame.instance.setManager.set.isFrist = false;
+        StartGame.instance.setManager.set.isFirst = false;
         // The loaded car is handed to the spawner, audio list and camera, so it must exist before
         // those steps.
         GameObject go = StartGame.instance.gameManager.LoadCars();
@@ -125,8 +125,8 @@ public class GameViewPresenter : MonoBehaviour
         }
         else
         {
-            CarViewPresenter carviewpresneter = StartGame.instance.viewDic[CarViewPresenter.Vname] as CarViewPresenter;
-            CamFollow.instance.target = carviewpresneter.carView.CameraTransform;
+            CarViewPresenter carViewPresenter = StartGame.instance.viewDic[CarViewPresenter.Vname] as CarViewPresenter;
+            CamFollow.instance.target = carViewPresenter.carView.CameraTransform;
         }
         CamFollow.instance.enabled = true;
         CamFollow.instance.Move();
@@ -171,7 +171,7 @@ public class GameViewPresenter : MonoBehaviour
         // Coin gain is blocked while the reward is being granted.
         StartGame.instance.isCoins = false;//禁止获得金币
         GameManagerA.GetFreeCoint();
-        PoolManager.Instance.HideObjet(colliderGo, true);//将碰撞到的Go放置回去
+        PoolManager.Instance.HideObject(colliderGo, true);//将碰撞到的Go放置回去
         PoolManager.Instance.EveryOneEnabled(true);//让所有汽车运作
         // Life is reset to 0, so the next crash goes straight to game over instead of another
         // continue.
@@ -181,14 +181,14 @@ public class GameViewPresenter : MonoBehaviour
         // Every active AI car is returned to the pool so the player resumes on a clear road.
         for (int i = PoolManager.Instance.carAIactive.Count - 1; i >= 0; i--)
         {
-            PoolManager.Instance.HideObjet(PoolManager.Instance.carAIactive[i],true);
+            PoolManager.Instance.HideObject(PoolManager.Instance.carAIactive[i],true);
         }
     }
     public void Restart(GameObject go)//失去生命
     {
         colliderGo = go;
         PoolManager.Instance.EveryOneEnabled(true);
-        PoolManager.Instance.HideObjet(colliderGo, true);//将碰撞到的Go放置回去
+        PoolManager.Instance.HideObject(colliderGo, true);//将碰撞到的Go放置回去
         StartGame.instance.playerManager.player.car.life--;
         StartGame.instance.viewDic[CarViewPresenter.Vname].gameObject.GetComponent<Rigidbody>().isKinematic = false;
         gameView.txt_Life.text = StartGame.instance.playerManager.player.car.life.ToString();

@@ -98,7 +98,7 @@ public class MenuView : MonoBehaviour
             btn_Back[i].onClick.AddListener(OnBtnBackClick);
         }
         btn_MoreGame.onClick.AddListener(OnBtnMoreClick);
-        btn_NextCar.onClick.AddListener(OnBtnNextCarClcik);
+        btn_NextCar.onClick.AddListener(OnBtnNextCarClick);
         btn_LastCar.onClick.AddListener(OnBtnLastCarClick);
         btn_Next.onClick.AddListener(OnBtnNextClick);
         btn_Next1.onClick.AddListener(OnBtnNext1Click);
@@ -107,24 +107,24 @@ public class MenuView : MonoBehaviour
         btn_BGM.onClick.AddListener(OnBtnBGMClick);
         btn_Racing.onClick.AddListener(OnBtnRacingClick);
         btn_Cancel.onClick.AddListener(OnBtnCancelClick);
-        btn_FreeCoins.onClick.AddListener(OnBtnFreeCosin);
+        btn_FreeCoins.onClick.AddListener(OnBtnFreeCoinsClick);
         btn_BuyCar.onClick.AddListener(OnBtnBuyCarClick);
         btn_ADS.onClick.AddListener(OnBtnADSClick);
         // Only the first three entries of btn_FREES get a listener; the array must hold at least
         // three buttons or this throws.
         for (int i = 0; i < 3; i++)
         {
-            btn_FREES[i].onClick.AddListener(OnBtnFreeCosin);
+            btn_FREES[i].onClick.AddListener(OnBtnFreeCoinsClick);
         }
         btn_Exit.onClick.AddListener(OnBtnExitClick);
         btn_Scene0.onClick.AddListener(OnBtnScene0Click);
         btn_Scene1.onClick.AddListener(OnBtnScene1Click);
         btn_Scene2.onClick.AddListener(OnBtnScene2Click);
         btn_Scene3.onClick.AddListener(OnBtnScene3Click);
-        btn_BuyMap0.onClick.AddListener(OnBtnBuyMap0Clikc);
-        btn_BuyMap1.onClick.AddListener(OnBtnBuyMap1Clikc);
-        btn_BuyMap2.onClick.AddListener(OnBtnBuyMap2Clikc);
-        btn_BuyMap3.onClick.AddListener(OnBtnBuyMap3Clikc);
+        btn_BuyMap0.onClick.AddListener(OnBtnBuyMap0Click);
+        btn_BuyMap1.onClick.AddListener(OnBtnBuyMap1Click);
+        btn_BuyMap2.onClick.AddListener(OnBtnBuyMap2Click);
+        btn_BuyMap3.onClick.AddListener(OnBtnBuyMap3Click);
         btn_Type0.onClick.AddListener(OnBtnType0Click);
         btn_Type1.onClick.AddListener(OnBtnType1Click);
         btn_Type2.onClick.AddListener(OnBtnType2Click);
@@ -176,7 +176,7 @@ public class MenuView : MonoBehaviour
     /// <summary>
     /// 免费金币
     /// </summary>
-    private void OnBtnFreeCosin()
+    private void OnBtnFreeCoinsClick()
     {
         SoundManager.Instance.PlayAudio("btn_Click");
         // The car model is hidden while the hint window is open; every path that closes the hint
@@ -354,20 +354,20 @@ public class MenuView : MonoBehaviour
         }
         float maxSpeed = currentCarMaxSpeed;
         float maxFuel = currentCarMaxFuel;
-        float currentLift = currentCarLife;
+        float currentLife = currentCarLife;
         float maxNitrogen = currentCarMaxNitrogen;
         // The last argument is each stat's full-bar value: speed 200, fuel 12, life 4, nitrogen
         // 10, so fill = stat / factor, e.g. speed 150 gives 0.75.
         StartCoroutine(ChanageFillAmount(img_MaxSpeed, maxLastSpeed, maxSpeed, 200));
         StartCoroutine(ChanageFillAmount(img_MaxFuel, maxLastFuel, maxFuel, 12));
-        StartCoroutine(ChanageFillAmount(img_CarLife, lastLife, currentLift, 4));
+        StartCoroutine(ChanageFillAmount(img_CarLife, lastLife, currentLife, 4));
         StartCoroutine(ChanageFillAmount(img_MaxNitrogen, maxLastNitrogen, maxNitrogen, 10));
 
     }
     /// <summary>
     /// 下一辆车
     /// </summary>
-    private void OnBtnNextCarClcik()
+    private void OnBtnNextCarClick()
     {
         SoundManager.Instance.PlayAudio("btn_Click");
         float maxLastSpeed = currentCarMaxSpeed;
@@ -380,20 +380,20 @@ public class MenuView : MonoBehaviour
         }
         float maxSpeed = currentCarMaxSpeed;
         float maxFuel = currentCarMaxFuel;
-        float currentLift = currentCarLife;
+        float currentLife = currentCarLife;
         float maxNitrogen = currentCarMaxNitrogen;
         StartCoroutine(ChanageFillAmount(img_MaxSpeed, maxLastSpeed, maxSpeed, 200));
         StartCoroutine(ChanageFillAmount(img_MaxFuel, maxLastFuel, maxFuel, 12));
-        StartCoroutine(ChanageFillAmount(img_CarLife, lastLife, currentLift, 4));
+        StartCoroutine(ChanageFillAmount(img_CarLife, lastLife, currentLife, 4));
         StartCoroutine(ChanageFillAmount(img_MaxNitrogen, maxLastNitrogen, maxNitrogen, 10));
     }
     /// <summary>
     /// 弹出提示窗体
     /// </summary>
-    /// <param name="acitve"></param>
-    public void HintWindow(bool acitve)
+    /// <param name="active"></param>
+    public void HintWindow(bool active)
     {
-        if (acitve)
+        if (active)
         {
             img_HintWindow.SetActive(true);
         }
@@ -531,7 +531,7 @@ public class MenuView : MonoBehaviour
     /// <summary>
     /// 购买地图
     /// </summary>
-    private void OnBtnBuyMap0Clikc()
+    private void OnBtnBuyMap0Click()
     {
         if (myClick != null)
         {
@@ -539,7 +539,7 @@ public class MenuView : MonoBehaviour
         }
 
     }
-    private void OnBtnBuyMap1Clikc()
+    private void OnBtnBuyMap1Click()
     {
         if (myClick != null)
         {
@@ -547,7 +547,7 @@ public class MenuView : MonoBehaviour
         }
 
     }
-    private void OnBtnBuyMap2Clikc()
+    private void OnBtnBuyMap2Click()
     {
         if (myClick != null)
         {
@@ -555,7 +555,7 @@ public class MenuView : MonoBehaviour
         }
 
     }
-    private void OnBtnBuyMap3Clikc()
+    private void OnBtnBuyMap3Click()
     {
         if (myClick != null)
         {

@@ -21,7 +21,7 @@ public class MenuViewPresenter : MonoBehaviour
 	{
 		// On a first run only the background window opens, so the car, coins and model are not
 		// filled in here.
-		if (StartGame.instance.setManager.set.isFrist == true) 
+		if (StartGame.instance.setManager.set.isFirst == true) 
 		{
 			menuView.BGWindow(true);
 		}

@@ -59,7 +59,7 @@ public class PoolManager
         return go;
     }
 
-    public void HideObjet(GameObject go, bool isAI)
+    public void HideObject(GameObject go, bool isAI)
     {
         go.SetActive(false);
         if (isAI)

@@ -3,7 +3,7 @@
 /// </summary>
 public class Set
 {
-    public bool isFrist;
+    public bool isFirst;
 
     public bool Mute
     {

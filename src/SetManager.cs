@@ -10,7 +10,7 @@ public class SetManager
     public SetManager()
     {
         set = new Set();
-        set.isFrist = true;
+        set.isFirst = true;
     }
 
     public void SetMute(bool b)

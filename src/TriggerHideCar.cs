@@ -7,7 +7,7 @@ public class TriggerHideCar : MonoBehaviour {
         if (col.tag == "AI")
         {
             // AI cars go back to the pool instead of being destroyed.
-            PoolManager.Instance.HideObjet(col.gameObject,true);
+            PoolManager.Instance.HideObject(col.gameObject,true);
         }
         if (col.tag == "AddTime") 
         {
